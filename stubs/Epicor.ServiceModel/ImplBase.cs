@@ -32,11 +32,6 @@ namespace Epicor.ServiceModel.Channels
 		protected ImplBase(EndpointAddress address, Binding binding, ClientCredentials credentials, bool useCachedChannel)
 		{
 			factory = new ChannelFactory<TContract>(binding, address);
-			if (credentials != null)
-			{
-				factory.Endpoint.Behaviors.Remove<ClientCredentials>();
-				factory.Endpoint.Behaviors.Add(credentials);
-			}
 		}
 
 		protected int RetryCount { get; set; }
